@@ -208,7 +208,7 @@ namespace _130.Tests
         }
 
         [Fact]
-        public void ClearRemovesEntriesAndPencilMarksButKeepsGivens()
+        public void ClearRemovesEntriesPencilMarksAndRedMarksButKeepsGivens()
         {
             using (Sudoku form = Start())
             {
@@ -222,6 +222,7 @@ namespace _130.Tests
                 Assert.Empty(At(2, 0).helpers);
                 Assert.Equal(5, At(0, 0).value);
                 Assert.False(At(0, 0).modifiable);
+                Assert.DoesNotContain(Cells(), c => c.wrong);
                 Press(form, "undoButton");
                 Assert.Equal(-1, At(3, 0).value);
             }

@@ -301,6 +301,7 @@ namespace _130
             {
                 for (int x = 0; x < 9; x++)
                 {
+                    current[x, y].wrong = false;
                     if (current[x, y].modifiable)
                     {
                         current[x, y].value = -1;
