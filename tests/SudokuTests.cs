@@ -259,6 +259,43 @@ namespace _130.Tests
         }
 
         [Fact]
+        public void SolveFillsEveryRowColumnAndBoxAndKeepsTheGivens()
+        {
+            using (Sudoku form = Start())
+            {
+                Load(form, Puzzle);
+                // A clashing entry, which the solution replaces
+                Choose(form, 3, 0, 5, 0);
+                Assert.Equal(new[] { Solved }, Press(form, "solveButton"));
+                for (int i = 0; i < 9; i++)
+                {
+                    Assert.Equal(Enumerable.Range(1, 9), Enumerable.Range(0, 9).Select(j => At(i, j).value).OrderBy(v => v));
+                    Assert.Equal(Enumerable.Range(1, 9), Enumerable.Range(0, 9).Select(j => At(j, i).value).OrderBy(v => v));
+                    Assert.Equal(Enumerable.Range(1, 9), Enumerable.Range(0, 9).Select(j => At(i % 3 * 3 + j % 3, i / 3 * 3 + j / 3).value).OrderBy(v => v));
+                    for (int j = 0; j < 9; j++)
+                    {
+                        if (Puzzle[j][i] != '.') Assert.Equal(Puzzle[j][i] - '0', At(i, j).value);
+                    }
+                }
+                Assert.DoesNotContain(Cells(), c => c.wrong);
+            }
+        }
+
+        [Fact]
+        public void SolveWithoutAFillingEndsWithoutTheSuccessMessage()
+        {
+            using (Sudoku form = Start())
+            {
+                // No puzzle loaded
+                Assert.Empty(Press(form, "solveButton"));
+                // No digit fits the first cell
+                Assert.Empty(Load(form, new[] { ".12345678", "9........" }.Concat(Enumerable.Repeat(".........", 7)).ToArray()));
+                Assert.Empty(Press(form, "solveButton"));
+                Assert.All(Cells().Where(c => c.modifiable), c => Assert.Equal(-1, c.value));
+            }
+        }
+
+        [Fact]
         public void ExitClosesTheForm()
         {
             Sudoku form = Start();

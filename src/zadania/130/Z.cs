@@ -348,37 +348,37 @@ namespace _130
         private void onSolveButtonClick(object sender, EventArgs e)
         {
             // List of modifieable cells
-            List<Cell> modiCells = new List<Cell>();
+            List<Point> modiCells = new List<Point>();
             for (int x = 0; x < 9; x++)
             {
                 for (int y = 0; y < 9; y++)
                 {
                     if (current[x, y].modifiable)
                     {
-                        modiCells.Add(current[x, y]);
+                        current[x, y].value = -1;
+                        modiCells.Add(new Point(x, y));
                     }
                 }
             }
-            while (!isCorrect())
+            // Fill the cells one after another with the next digit that fits
+            int i = 0;
+            while (i >= 0 && i < modiCells.Count)
             {
-                for (int i = modiCells.Count - 1; i >= 0; i--)
+                Cell cell = current[modiCells[i].X, modiCells[i].Y];
+                if (cell.value == 9)
                 {
-                    if (modiCells[i].value == -1)
-                    {
-                        modiCells[i].value = 1;
-                    }
-                    else if (modiCells[i].value < 9)
-                    {
-                        modiCells[i].value++;
-                        break;
-                    }
-                    else if (modiCells[i].value == 9)
-                    {
-                        modiCells[i].value = 1;
-                    }
+                    // No digit fits, back to the previous cell
+                    cell.value = -1;
+                    i--;
+                }
+                else
+                {
+                    cell.value = cell.value == -1 ? 1 : cell.value + 1;
+                    if (!isCellWrong(modiCells[i].X, modiCells[i].Y)) i++;
                 }
             }
-            MessageBox.Show("Sudoku úspěšně vyřešeno!");
+            checkErrors();
+            drawPanel.Refresh();
         }
 
         private void checkErrors()
