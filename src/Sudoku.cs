@@ -414,12 +414,12 @@ namespace _130
                 Cell testCell = current[i, y];
                 if (i != x && testCell.value == cell.value) return true;
             }
-            // Check cell
-            int cellX = x / 3;
-            int cellY = y / 3;
-            for (int i = cellX * 3; i < (cellX * 3) + 3; i++)
+            // Check square
+            int squareX = x / 3;
+            int squareY = y / 3;
+            for (int i = squareX * 3; i < (squareX * 3) + 3; i++)
             {
-                for (int j = cellY * 3; j < (cellY * 3) + 3; j++)
+                for (int j = squareY * 3; j < (squareY * 3) + 3; j++)
                 {
                     if (i != x && j != y)
                     {
@@ -490,14 +490,14 @@ namespace _130
             }
             // Kontrola zda je v každé kostce 45
             int squareCheck = -1;
-            for (int cellY = 0; cellY < 3; cellY++)
+            for (int squareY = 0; squareY < 3; squareY++)
             {
-                for (int cellX = 0; cellX < 3; cellX++)
+                for (int squareX = 0; squareX < 3; squareX++)
                 {
                     int square = 0;
-                    for (int y = cellY * 3; y < (cellY * 3) + 3; y++)
+                    for (int y = squareY * 3; y < (squareY * 3) + 3; y++)
                     {
-                        for (int x = cellX * 3; x < (cellX * 3) + 3; x++)
+                        for (int x = squareX * 3; x < (squareX * 3) + 3; x++)
                         {
                             square += current[x, y].value;
                         }
