@@ -46,7 +46,7 @@ namespace _130
         {
             if (current == null) return;
             int width = (Math.Min(drawPanel.Width - 40, drawPanel.Height) - 39) / 9;
-            System.Drawing.Graphics g = e.Graphics;
+            Graphics g = e.Graphics;
 
             // Draw cells
             for (int y = 0; y < 9; y++)
@@ -229,7 +229,7 @@ namespace _130
                 return;
             }
             // Načtení souboru
-            StreamReader reader = new StreamReader(openFileDialog.OpenFile(), System.Text.Encoding.Default);
+            StreamReader reader = new StreamReader(openFileDialog.OpenFile(), Encoding.Default);
             string line = "";
             string data = "";
             Cell[,] input = new Cell[9, 9];
@@ -265,7 +265,7 @@ namespace _130
                             // Kontrola zda očekávaný formát
                             if (num < 1 || num > 9)
                             {
-                                System.Console.WriteLine(num);
+                                Console.WriteLine(num);
                                 error = true;
                                 break;
                                 // Number is correct
@@ -347,7 +347,7 @@ namespace _130
 
         private void onSolveButtonClick(object sender, EventArgs e)
         {
-            // List of modifieable cells
+            // List of modifiable cells
             List<Point> modiCells = new List<Point>();
             for (int x = 0; x < 9; x++)
             {
