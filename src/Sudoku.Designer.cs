@@ -7,7 +7,7 @@ namespace _130
 
     partial class Sudoku
     {
-        private System.ComponentModel.IContainer components = null;
+        private IContainer components = null;
         private TableLayoutPanel tableLayoutPanel1;
         private TableLayoutPanel tableLayoutPanel2;
         private Button loadButton;
@@ -143,7 +143,7 @@ namespace _130
             // 
             // drawPanel
             // 
-            this.drawPanel.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left));
+            this.drawPanel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
             this.drawPanel.Location = new Point(3, 3);
             this.drawPanel.Name = "drawPanel";
             this.drawPanel.Size = new Size(445, 559);
